@@ -184,9 +184,7 @@ public class PlayerController : MonoBehaviour
         // The cooldown starts before the spawn, so the next cast is blocked from this frame on.
         StartCoroutine(MagicCooldownTimer());
         
-        // The player position is subtracted in 3D, so the camera's z offset may enter the vector
-        // before it is normalized.
-        Vector2 targetDirection = (Camera.main.ScreenToWorldPoint(Input.mousePosition) - firePoint.position).normalized;
+        Vector2 targetDirection = ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - (Vector2)firePoint.position).normalized;
         GameObject magic = Instantiate(magicPrefabs[currentMagicType], firePoint.position, Quaternion.identity);
         MagicProjectile magicScript = magic.GetComponent<MagicProjectile>();
         // The prefab must carry a MagicProjectile component, or this line throws.

@@ -98,5 +98,6 @@ public class PressurePlate : MonoBehaviour
 
     void DeactivateTarget()
     {
+        targetObject?.GetComponent<MagicDoor>()?.CloseDoor();
     }
 }
